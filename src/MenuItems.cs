@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// An empty class with no members.
+/// </summary>
+public class MenuItems{
+}
