@@ -600,7 +600,7 @@ public GameObject TruckCanvas;
 		booster2 = PlayerPrefs.GetInt ("booster2", 0);
 
 		if (PlayerPrefs.GetInt("isNextMissions",0) == 1) {
-			
+			isNextMissions = true;
 		}
 		numTruck = PlayerPrefs.GetInt ("carId", 0);
 		numCrane = PlayerPrefs.GetInt ("craneId", 0);
@@ -616,11 +616,11 @@ public GameObject TruckCanvas;
 
 		if (PlayerPrefs.HasKey("LevelCurrent"))
 			playerInfo.LevelCurrent = PlayerPrefs.GetInt("LevelCurrent");
-		if (PlayerPrefs.HasKey("LevelEnded"))
-			playerInfo.LevelEnded = PlayerPrefs.GetInt("LevelEnded");
+		playerInfo.diff = PlayerPrefs.GetInt ("Diff", 0);
+		if (PlayerPrefs.HasKey("LevelEnded" + playerInfo.diff))
+			playerInfo.LevelEnded = PlayerPrefs.GetInt("LevelEnded" + playerInfo.diff);
 		if (PlayerPrefs.HasKey ("Score"))
 			playerInfo.Score = PlayerPrefs.GetInt ("Score");	
-		playerInfo.diff = PlayerPrefs.GetInt ("Diff", 0);
 
 	}
 	void SavePlayerData()
@@ -628,8 +628,6 @@ public GameObject TruckCanvas;
 	{
 		PlayerPrefs.SetInt ("constructionLevel", constructionLevel);
 		PlayerPrefs.SetInt("LevelCurrent", playerInfo.LevelCurrent);
-		// Key carries the difficulty suffix, matching Win, while LoadPlayerData reads "LevelEnded"
-		// with no suffix.
 		PlayerPrefs.SetInt("LevelEnded"+ playerInfo.diff, playerInfo.LevelEnded);
 		PlayerPrefs.SetInt("Score", playerInfo.Score);
 		PlayerPrefs.Save();
