@@ -38,9 +38,10 @@ public static class Program
 		string line;
 		while ((line = Console.ReadLine()) != null)
 		{
-			if (line.Trim() == "")
+			line = line.Trim();
+			if (line == "")
 				continue;
-			Run(manager, line.Trim());
+			Run(manager, line);
 			if (manager == null)
 			{
 				if (Application.loadedLevel == 0)
