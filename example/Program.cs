@@ -11,7 +11,6 @@ using UnityEngine.UI;
 /// </summary>
 public static class Program
 {
-	static readonly List<GameObject> objects = new List<GameObject>();
 	static readonly Dictionary<string, Vector3> positions = new Dictionary<string, Vector3>
 	{
 		["scladPoint"] = new Vector3(40, 0, 0),
@@ -63,9 +62,7 @@ public static class Program
 	public static GameManager LoadScene()
 	{
 		Application.LoadLevel(1);
-		objects.Clear();
 		var managerObject = new GameObject("GameManager");
-		objects.Add(managerObject);
 		var manager = managerObject.AddComponent<GameManager>();
 		managerObject.AddComponent<LevelGenerator>();
 		foreach (var field in typeof(GameManager).GetFields())
@@ -102,7 +99,6 @@ public static class Program
 		made.SetActive(false);
 		if (positions.TryGetValue(name, out var position))
 			made.transform.position = position;
-		objects.Add(made);
 		return made;
 	}
 
@@ -131,6 +127,6 @@ public static class Program
 		Console.WriteLine("CurrentBridge " + manager.CurrentBridge + " | " + manager.gameState + " | timeScale " + Time.timeScale
 			+ " | Score " + manager.playerInfo.Score + " | \"" + manager.missText.text + "\" | clock \"" + manager.missionTimerText.text
 			+ "\" | \"" + manager.RewardText.text + "\" | camera " + manager.mainCamera.transform.position);
-		Console.WriteLine("Shown: " + string.Join(", ", objects.Where(o => o.activeSelf).Select(o => o.name)));
+		Console.WriteLine("Shown: " + string.Join(", ", GameObject.scene.Where(o => o.activeSelf).Select(o => o.name)));
 	}
 }
